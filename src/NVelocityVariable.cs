@@ -1,0 +1,20 @@
+namespace MyGenerator
+{
+    /// <summary>
+    /// Context key names for the templates. A changed value must match every template that uses it.
+    /// </summary>
+    public class NVelocityVariable
+    {
+        /// <summary>
+        /// NameSpace
+        /// </summary>
+        public const string NameSpace = "NameSpace";
+
+        /// <summary>
+        /// ClassNmae
+        /// </summary>
+        public const string ClassNmae = "ClassName";
+
+        public const string TableColumnList = "ColumnEntityList";
+    }
+}
