@@ -131,10 +131,11 @@ namespace MyGenerator.cs
         private static string ChangeVsType(string dataType)
         {
             // These are prefix matches, so "Int32" and "Int32?" both give "int", and "Byte[]"
-            // gives "byte". "Single" gives "double". Other names pass through unchanged, so
+            // gives "byte[]". "Single" gives "double". Other names pass through unchanged, so
             // "String" stays "String".
             if (dataType.StartsWith("Int32")) return "int";
             if (dataType.StartsWith("Int64")) return "long";
+            if (dataType.StartsWith("Byte[]")) return "byte[]";
             if (dataType.StartsWith("Byte")) return "byte";
             if (dataType.StartsWith("Bool")) return "bool";
             if (dataType.StartsWith("Double")) return "double";
