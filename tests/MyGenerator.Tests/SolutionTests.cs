@@ -25,7 +25,7 @@ namespace MyGenerator.Tests
             Program.SolutionFileName = "Shop";
             // Every SQL type of Config.xml, so each .Net default has to compile as its property.
             List<ColumnInfo> all = Program.GetDt("type").Rows.Cast<System.Data.DataRow>()
-                .Select((dr, i) => Program.GetColumnInfo(dr[0].ToString()))
+                .Select(dr => Program.GetColumnInfo(dr[0].ToString()))
                 .Select((t, i) => Program.ChangeModelTypes(string.Join("|", t.SqlTypeName, "C" + i, "10", "True",
                     (i == 0).ToString(), t.SQLDefaultValue, t.NetTypeName, i + 1, i == 0, false, 10, 0, "", "", "",
                     "", "", t.NetDefaultValue))).ToList();
