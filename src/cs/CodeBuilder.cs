@@ -106,6 +106,7 @@ ORDER BY o.name, c.column_id";
             const string indent = "            ";
             List<ColumnInfo> keys = columns.Where(c => c.IsPrimarykey).ToList();
             List<ColumnInfo> values = columns.Where(c => !c.IsIdentity && !c.IsComputed).ToList();
+            List<ColumnInfo> sets = values.Where(c => !c.IsPrimarykey).ToList();
             string keyWhere = keys.Count == 0 ? "1 = 0" : Join(" AND ", keys, "[{0}] = @{0}");
             string otherRow = string.Join(" OR ", keys.Select(c => string.Format("@{0} IS NULL", c.ColumnName))
                                                       .Concat(new[] { "NOT (" + keyWhere + ")" }));
@@ -124,8 +125,8 @@ ORDER BY o.name, c.column_id";
                 { "Insert", string.Format("{0}INSERT INTO [{1}] ({2}) VALUES ({3});\r\n{0}SELECT SCOPE_IDENTITY();", indent,
                                           tbName, Join(", ", values, "[{0}]"), Join(", ", values, "@{0}")) },
                 { "Delete", string.Format("{0}DELETE FROM [{1}] WHERE {2};", indent, tbName, keyWhere) },
-                { "Update", string.Format("{0}UPDATE [{1}] SET {2} WHERE {3};", indent, tbName,
-                                          Join(", ", values.Where(c => !c.IsPrimarykey), "[{0}] = @{0}"), keyWhere) },
+                { "Update", sets.Count == 0 ? indent + "RETURN;" : string.Format("{0}UPDATE [{1}] SET {2} WHERE {3};", indent,
+                                                                         tbName, Join(", ", sets, "[{0}] = @{0}"), keyWhere) },
                 { "Select", string.Format("{0}SELECT {2} FROM [{1}];", indent, tbName, Join(", ", columns, "[{0}]")) },
                 { "Unique", unique.Length == 0 ? indent + "RETURN;" : unique.ToString().TrimEnd() }
             };

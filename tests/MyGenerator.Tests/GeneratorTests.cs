@@ -54,6 +54,14 @@ namespace MyGenerator.Tests
             Assert.Contains("INSERT INTO [Log] ([Amount]) VALUES (@Amount);", sql);
             Assert.Contains("DELETE FROM [Log] WHERE 1 = 0;", sql);
             Assert.Contains("IF @SPAction='Unique'\r\n        BEGIN            \r\n            RETURN;\r\n        END", sql);
+
+            // 字段全在主键里的关联表：Update没有可设置的字段
+            string link = CodeBuilder.BulidSp("ProductTag", Tables.Columns(
+                "int|ProductId|4|False|False|0|int|1|True|False|10|0||||2026|2026|0",
+                "int|TagId|4|False|False|0|int|2|True|False|10|0||||2026|2026|0"));
+
+            Assert.Contains("IF @SPAction='Update'\r\n        BEGIN            \r\n            RETURN;\r\n        END", link);
+            Assert.DoesNotContain("UPDATE", link);
         }
 
         [Fact]
