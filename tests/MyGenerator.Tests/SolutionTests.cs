@@ -1,11 +1,9 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.CSharp;
 using MyGenerator.cs;
 using Xunit;
 
@@ -14,7 +12,7 @@ namespace MyGenerator.Tests
     public class SolutionTests
     {
         [Fact]
-        public void WholeSolutionIsWrittenAndItsCodeCompiles()
+        public void WholeSolutionIsWrittenAndBuilds()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
             Tables.User();
@@ -49,15 +47,20 @@ namespace MyGenerator.Tests
                 Assert.True(File.Exists(folder + "SQL Scripts/Table" + table + ".sql"));
             }
 
-            string[] code = new[] { "Utility/MainUtility.cs", "Utility/SetSqlParameters.cs", "DAL/MainDal.cs",
-                                    "Model/ModelUser.cs", "Model/ModelAllTypes.cs", "BLL/BllUser.cs", "BLL/BllAllTypes.cs",
-                                    "Shop/User.aspx.cs", "Shop/AllTypes.aspx.cs" }
-                .Select(f => File.ReadAllText(folder + f, Encoding.GetEncoding("gb2312"))).ToArray();
-            CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Xml.dll", "System.Web.dll" },
-                                                                   Path.Combine(folder, "Generated.dll"));
-            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, code);
-
-            Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()));
+            // 像用户一样编译写出的解决方案：每个项目用它自己的引用和项目引用
+            ProcessStartInfo xbuild = new ProcessStartInfo("xbuild", "/nologo /v:minimal Shop.sln")
+            {
+                WorkingDirectory = folder,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            using (System.Diagnostics.Process build = System.Diagnostics.Process.Start(xbuild))
+            {
+                string output = build.StandardOutput.ReadToEnd() + build.StandardError.ReadToEnd();
+                build.WaitForExit();
+                Assert.True(build.ExitCode == 0, output);
+            }
             Directory.Delete(folder, true);
         }
     }
