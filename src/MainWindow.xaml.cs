@@ -84,8 +84,12 @@ namespace MyGenerator
                     return;
                 }
                 DoContinue();
+                return;
             }
-            TxtNote.Text = string.Format("请先选择一个数据库。");
+            if (CmbDBlist.SelectedItem == null)
+            {
+                TxtNote.Text = string.Format("请先选择一个数据库。");
+            }
 
         }
 

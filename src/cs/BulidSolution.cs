@@ -62,6 +62,7 @@ namespace MyGenerator.cs
                 Replace("$Guid" + appFolder + "Ass$", gidString).
                 Replace("$NameSpace$", outPutFolder));
             sw.Close();
+            sr.Close();
             #endregion
        
             #region Project
@@ -81,6 +82,7 @@ namespace MyGenerator.cs
                 .Replace("$GuidGenerator2010.WebUIProj$", Program.GuidWebUIProj)
                 .Replace("$NameSpace$", outPutFolder));
             sw.Close(); 
+            sr.Close();
             #endregion
 
         }

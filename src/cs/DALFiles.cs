@@ -23,6 +23,7 @@ namespace MyGenerator.cs
             sw.WriteLine(sr.ReadToEnd().
                 Replace("$ConnStr$", Program.Connstr));
             sw.Close();
+            sr.Close();
         }
     }
 }

@@ -79,11 +79,10 @@ namespace MyGenerator.cs
         /// <returns>Formated Content</returns>
         public override string FormatEntityStr()
         {
-            // Every occurrence of "DateTime" anywhere in EntityStr becomes "DateTime?". For
-            // example, "public DateTime Added { get; set; }" becomes "public DateTime? Added {
-            // get; set; }". This is not idempotent: a second call on the same EntityStr yields
-            // "DateTime??".
-            this.EntityStr = this.EntityStr.Replace("DateTime", "DateTime?");
+            // Only the property type "DateTime" becomes "DateTime?", so a column named e.g.
+            // "DateTimeAdded" keeps its name. For example, "public DateTime Added { get; set; }"
+            // becomes "public DateTime? Added { get; set; }".
+            this.EntityStr = this.EntityStr.Replace("public DateTime ", "public DateTime? ");
             StringBuilder sb = new StringBuilder();
             sb.Append(' ', 8);
             sb.Append(this.EntityStr + "\r\n");

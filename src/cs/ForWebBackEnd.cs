@@ -56,13 +56,12 @@ namespace MyGenerator.cs
             sb.Append("{\r\n");
 
             // With an identity key, that key's initializer entry is cut out so Insert never
-            // assigns it. The pattern matches the entry `Key = ""`, its ", \r\n", and the 20-space
-            // indent of the next line. For example, `[20sp]Id = "", \r\n[20sp]Name = "", \r\n`
-            // becomes `[20sp]Name = "", \r\n`. If the key is the last column, or its EntityStr
-            // differs from `Key = ""`, nothing is removed.
+            // assigns it. The pattern is the whole entry: its 20-space indent, `Key = default`
+            // and ", \r\n". For example, `[20sp]Id = 0, \r\n[20sp]Name = "", \r\n` becomes
+            // `[20sp]Name = "", \r\n`, wherever the key stands, and `ParentId = 0` stays.
             if (!string.IsNullOrEmpty(this.Identitykey))
             {
-                sb.Append(this.OriWholeStr.Replace(string.Format("{0} = \"\", \r\n                    ", this.Identitykey), ""));
+                sb.Append(this.OriWholeStr.Replace(string.Format("                    {0} = {1}, \r\n", this.Identitykey, this.IdentityDefaultValue), ""));
             }
             else
             {

@@ -29,6 +29,7 @@ namespace MyGenerator.cs
                   Replace("$GuidGenerator2010.WebUIProj$", Program.GuidWebUIProj).
                   Replace("$NameSpace$", Program.NameSpace));
               sw.Close();
+              sr.Close();
 
 
         }

@@ -30,6 +30,7 @@ namespace MyGenerator.cs
                                              Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
+            sr.Close();
 
             sr = new StreamReader("solution/" + appFolder + "/" + "Web.Debug.config");
             if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Debug.config"))
@@ -40,6 +41,7 @@ namespace MyGenerator.cs
                                              Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
+            sr.Close();
 
             sr = new StreamReader("solution/" + appFolder + "/" + "Web.Release.config");
             if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Release.config"))
@@ -50,6 +52,7 @@ namespace MyGenerator.cs
                                   Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
+            sr.Close();
             // The .csproj.user file is renamed to match outPutFolder.csproj so that Visual Studio
             // pairs it with the project.
             sr = new StreamReader("solution/" + appFolder + "/" + appFolder + ".csproj.user");
@@ -61,6 +64,7 @@ namespace MyGenerator.cs
                                   Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
+            sr.Close();
 
             // Overwrites any copy left by an earlier run.
             File.Copy("files/SqlParasMap.xml",

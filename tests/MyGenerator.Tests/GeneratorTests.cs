@@ -23,6 +23,12 @@ namespace MyGenerator.Tests
             Assert.Contains("        public int Id { get; set; }\r\n", code);
             Assert.Contains("        public String Name { get; set; }\r\n", code);
             Assert.Contains("        public DateTime? Added { get; set; }\r\n", code);
+
+            // 字段名里含DateTime：只有类型变为可空
+            string log = CodeBuilder.BulidCSharpEntity("Log", Tables.Columns(
+                "datetime|DateTimeAdded|8|True|False|getdate()|DateTime|1|False|False|23|3||||2026|2026|null"));
+
+            Assert.Contains("        public DateTime? DateTimeAdded { get; set; }\r\n", log);
         }
 
         [Fact]
@@ -91,6 +97,14 @@ namespace MyGenerator.Tests
             Assert.Contains("namespace Shop", code);
             Assert.Contains("                    Name = \"\", \r\n                    Added = null, \r\n", code);
             Assert.Contains("                    Id = 0, \r\n                    SPReturnType = SPReturnTypes.Null", code);
+
+            // Insert不给自增主键赋值：主键在最后，前面的字段名以主键名结尾
+            string category = CodeBuilder.BulidWebBackEnd("Category", Tables.Columns(
+                "int|ParentId|4|False|False|0|int|1|False|False|10|0||||2026|2026|0",
+                "int|Id|4|False|True|0|int|2|True|False|10|0||||2026|2026|0"));
+
+            Assert.Contains("                {\r\n                    ParentId = 0, \r\n                    SPReturnType = SPReturnTypes.Object",
+                            category);
         }
 
         [Fact]
