@@ -12,11 +12,6 @@ namespace MyGenerator
     /// </summary>
     public partial class MainWindow : BaseWindow
     {
-        #region Private Data
-
-        private string _sqlstr;
-        #endregion
-
         #region Public Property
         /// <summary>
         /// Rows of the "server" table in Config.xml. The code below reads the Alias, Address, Id
@@ -88,7 +83,7 @@ namespace MyGenerator
             }
             if (CmbDBlist.SelectedItem == null)
             {
-                TxtNote.Text = string.Format("请先选择一个数据库。");
+                TxtNote.Text = "请先选择一个数据库。";
             }
 
         }
@@ -100,12 +95,12 @@ namespace MyGenerator
         /// <param name="e"></param>
         private void TxtLink_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            System.Diagnostics.Process.Start(("http://blog.example/archive/2010/09/02/1816412.html"));
+            System.Diagnostics.Process.Start("http://blog.example/archive/2010/09/02/1816412.html");
         }
 
         #endregion
 
-        #region Private Methed
+        #region Private Method
 
         /// <summary>
         /// 初始窗口信息
@@ -149,9 +144,9 @@ namespace MyGenerator
         private void BindDb()  //数据库列表
         {
             string errMsg;
-            string ss = null;
+            string dataSource = null;
             // A selected alias is resolved to its Address, and text typed in the box is used as
-            // the address itself. If ServerDt is null, ss stays null.
+            // the address itself. If ServerDt is null, dataSource stays null.
             if (ServerDt != null)
             {
                 if (CmbDbServer.SelectedItem != null)
@@ -160,19 +155,19 @@ namespace MyGenerator
                     {
                         if (dr["Alias"].Equals(CmbDbServer.SelectedItem.ToString()))
                         {
-                            ss = dr["Address"].ToString();
+                            dataSource = dr["Address"].ToString();
                             break;
                         }
                     }
                 }
                 else
                 {
-                    ss = CmbDbServer.Text;
+                    dataSource = CmbDbServer.Text;
                 }
 
             }
 
-            DataTable dbtable = GetDbList(ss, "Master", TxtName.Text, TxtPwd.Password, out errMsg);
+            DataTable dbtable = GetDbList(dataSource, "Master", TxtName.Text, TxtPwd.Password, out errMsg);
             // An error stops here and leaves the previous database list in place.
             if (!string.IsNullOrEmpty(errMsg))
             {
@@ -206,7 +201,7 @@ namespace MyGenerator
             if (TxtName.Text.Equals(System.Environment.MachineName + @"\" + System.Environment.UserName))
             {
                 conn = string.Format("Data Source={0};Initial Catalog={1};Trusted_Connection=SSPI",
-                                    dataSource, "Master");
+                                    dataSource, inCa);
 
             }
             else
@@ -216,8 +211,7 @@ namespace MyGenerator
 
             }
             // Lists every database name on the server, sorted.
-            _sqlstr = "Select Name From Master..sysdatabases order by Name";
-            return SqlUtility.GetDataTableBySqlStr(conn, _sqlstr, out errMsg);
+            return SqlUtility.GetDataTableBySqlStr(conn, "Select Name From Master..sysdatabases order by Name", out errMsg);
         }
 
         /// <summary>
@@ -271,7 +265,7 @@ namespace MyGenerator
             Program.NameSpace = TxtNameSpace.Text.Trim();
             // "(local)" always uses integrated security, whatever the login fields hold. Other
             // servers use a SQL login built from TxtName and TxtPwd.
-            if (CmbDbServer.SelectedItem != null && (CmbDbServer.SelectedItem.Equals(("(local)")) || CmbDbServer.Text.Equals("(local)")))
+            if (CmbDbServer.SelectedItem != null && (CmbDbServer.SelectedItem.Equals("(local)") || CmbDbServer.Text.Equals("(local)")))
             {
                 Program.Connstr = string.Format("Data Source={0};Initial Catalog={1};Trusted_Connection=SSPI",
                                                     "(local)", CmbDBlist.SelectedItem);
@@ -306,8 +300,7 @@ namespace MyGenerator
             }
             // Shows the next step, then closes this window. The choices reach it through Program's
             // static fields.
-            var s = new Process();
-            s.Show();
+            new Process().Show();
             Close();
         }
         #endregion

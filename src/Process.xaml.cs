@@ -117,7 +117,7 @@ namespace MyGenerator
 
         #endregion
 
-        #region Private Methed
+        #region Private Method
 
         /// <summary>
         /// 初始窗口信息：列出选择的数据库中所有用户表
