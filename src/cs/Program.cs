@@ -68,12 +68,11 @@ namespace MyGenerator.cs
         {
             if (TypeDic == null || !TypeDic.ContainsKey(dataType))
             {
-                if (GetDt("type") == null)
+                DataTable dt = GetDt("type");
+                if (dt == null)
                 {
                     return null;
                 }
-
-                DataTable dt = GetDt("type");
 
                 TypeDic = new Dictionary<string, ColumnInfo>();
                 for (int i = 0; i < dt.Rows.Count; i++)

@@ -34,9 +34,7 @@ namespace MyGenerator.cs
             {
                 if (Conn.State == ConnectionState.Closed) Conn.Open();
 
-                string aSQL = sqlstr;
-
-                SqlCommand aCommand = new SqlCommand(aSQL, Conn);
+                SqlCommand aCommand = new SqlCommand(sqlstr, Conn);
                 SqlDataAdapter aAdapter = new SqlDataAdapter(aCommand);
 
                 // Fill puts the first result set of the command into dt. A query that returns no
