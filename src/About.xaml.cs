@@ -13,23 +13,23 @@ namespace MyGenerator
     {
         public About()
         {
-            // InitializeComponent must run first, because it creates txtAbout and lblVension,
+            // InitializeComponent must run first, because it creates txtAbout and lblVersion,
             // which the following lines use.
             InitializeComponent();
-            InitTxtAbot();
+            InitTxtAbout();
             WindowStoryboard();
             SetBackground("/img/aboutBg.png");
 
             // The version shown is the entry executable's assembly version, not that of the
             // assembly holding this class.
             Assembly assembly = Assembly.GetEntryAssembly();
-            lblVension.Content = string.Format("Version: {0}", assembly.GetName().Version);
+            lblVersion.Content = string.Format("Version: {0}", assembly.GetName().Version);
         }
 
         /// <summary>
         /// 初始化关于文字信息
         /// </summary>
-        private void InitTxtAbot()
+        private void InitTxtAbout()
         {
             // The text box is used only as a read-only, wrapping, multi-line display.
             this.txtAbout.AcceptsReturn = true;

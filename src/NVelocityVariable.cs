@@ -11,9 +11,9 @@ namespace MyGenerator
         public const string NameSpace = "NameSpace";
 
         /// <summary>
-        /// ClassNmae
+        /// ClassName
         /// </summary>
-        public const string ClassNmae = "ClassName";
+        public const string ClassName = "ClassName";
 
         public const string TableColumnList = "ColumnEntityList";
     }

@@ -173,7 +173,7 @@ ORDER BY o.name, c.column_id";
             engine.Init();
             VelocityContext context = new VelocityContext();
             context.Put(NVelocityVariable.NameSpace, Program.NameSpace);
-            context.Put(NVelocityVariable.ClassNmae, tbName);
+            context.Put(NVelocityVariable.ClassName, tbName);
             context.Put(NVelocityVariable.TableColumnList, columns);
             StringWriter writer = new StringWriter();
             engine.Evaluate(context, writer, "MyGenerator", template);
