@@ -5,7 +5,7 @@ using System.Text;
 namespace MyGenerator.cs
 {
     /// <summary>
-    /// 类名:BulidSolutionBase 
+    /// 类名:BulidSolution
     /// 功能:建立解决方案基本接口
     /// </summary>
     public abstract class BulidSolution
@@ -51,7 +51,7 @@ namespace MyGenerator.cs
             StreamReader sr = new StreamReader("solution/" + appFolder + "/Properties/AssemblyInfo.cs");
             if (File.Exists(Program.SolutionFolderPath + outPutFolder + @"\Properties\AssemblyInfo.cs"))
             {
-                System.IO.File.Delete(Program.SolutionFolderPath + outPutFolder + @"\Properties\AssemblyInfo.cs");
+                File.Delete(Program.SolutionFolderPath + outPutFolder + @"\Properties\AssemblyInfo.cs");
             }
             // Output is encoded as GB2312, while templates are read with StreamReader's default
             // detection.

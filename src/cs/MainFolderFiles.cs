@@ -12,7 +12,7 @@ namespace MyGenerator.cs
         /// </summary>
         public MainFolderFiles()
         {
-            StreamReader sr = new StreamReader("solution" + @"/" + "Generator2010" + ".sln");
+            StreamReader sr = new StreamReader("solution/Generator2010.sln");
 
               if (File.Exists(Program.SolutionFolderPath + Program.SolutionFileName + ".sln"))
               {

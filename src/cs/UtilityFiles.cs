@@ -10,9 +10,9 @@ namespace MyGenerator.cs
             CreateFiles("Utility","Utility", Program.GuidUtilityAss);
 
             // Copied as is. Overwrite is true, so files from an earlier run are replaced.
-            File.Copy("files/MainUtility.cs", Program.SolutionFolderPath + "Utility" + @"\" + "MainUtility.cs", true);
+            File.Copy("files/MainUtility.cs", Program.SolutionFolderPath + @"Utility\MainUtility.cs", true);
             File.Copy("files/SetSqlParameters.cs",
-                      Program.SolutionFolderPath + "Utility" + @"\" + "SetSqlParameters.cs", true);
+                      Program.SolutionFolderPath + @"Utility\SetSqlParameters.cs", true);
 
         }
     }

@@ -19,36 +19,36 @@ namespace MyGenerator.cs
           
           #region  复制文件和读取数据
 
-            StreamReader sr = new StreamReader("solution/" + appFolder + "/" + "Web.config");
+            StreamReader sr = new StreamReader("solution/" + appFolder + "/Web.config");
             // Web.config and its Debug and Release transforms are copied without substitution.
             // They are only re-encoded as GB2312, and WriteLine adds a trailing line break.
-            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/" + "Web.config"))
+            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/Web.config"))
             {
-                File.Delete(Program.SolutionFolderPath + outPutFolder + "/" + "Web.config");
+                File.Delete(Program.SolutionFolderPath + outPutFolder + "/Web.config");
             }
-            var sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/" + "Web.config", false,
+            var sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/Web.config", false,
                                              Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
             sr.Close();
 
-            sr = new StreamReader("solution/" + appFolder + "/" + "Web.Debug.config");
-            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Debug.config"))
+            sr = new StreamReader("solution/" + appFolder + "/Web.Debug.config");
+            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/Web.Debug.config"))
             {
-                File.Delete(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Debug.config");
+                File.Delete(Program.SolutionFolderPath + outPutFolder + "/Web.Debug.config");
             }
-            sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Debug.config", false,
+            sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/Web.Debug.config", false,
                                              Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
             sr.Close();
 
-            sr = new StreamReader("solution/" + appFolder + "/" + "Web.Release.config");
-            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Release.config"))
+            sr = new StreamReader("solution/" + appFolder + "/Web.Release.config");
+            if (File.Exists(Program.SolutionFolderPath + outPutFolder + "/Web.Release.config"))
             {
-                File.Delete(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Release.config");
+                File.Delete(Program.SolutionFolderPath + outPutFolder + "/Web.Release.config");
             }
-            sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/" + "Web.Release.config", false,
+            sw = new StreamWriter(Program.SolutionFolderPath + outPutFolder + "/Web.Release.config", false,
                                   Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd());
             sw.Close();
@@ -68,7 +68,7 @@ namespace MyGenerator.cs
 
             // Overwrites any copy left by an earlier run.
             File.Copy("files/SqlParasMap.xml",
-                 Program.SolutionFolderPath + outPutFolder  + @"/" + "SqlParasMap.xml", true);
+                 Program.SolutionFolderPath + outPutFolder + "/SqlParasMap.xml", true);
 
           #endregion
 

@@ -14,11 +14,11 @@ namespace MyGenerator.cs
             // MainDal.cs gets the chosen connection string in place of $ConnStr$. The generated
             // DAL therefore uses the same server, database and credentials, including the
             // password.
-            if (File.Exists(Program.SolutionFolderPath + @"DAL/" + "MainDal.cs"))
+            if (File.Exists(Program.SolutionFolderPath + "DAL/MainDal.cs"))
             {
-                File.Delete(Program.SolutionFolderPath + @"DAL/" + "MainDal.cs");
+                File.Delete(Program.SolutionFolderPath + "DAL/MainDal.cs");
             }
-            StreamWriter sw = new StreamWriter(Program.SolutionFolderPath + @"DAL/" + "MainDal.cs", false,
+            StreamWriter sw = new StreamWriter(Program.SolutionFolderPath + "DAL/MainDal.cs", false,
                                                Encoding.GetEncoding("gb2312"));
             sw.WriteLine(sr.ReadToEnd().
                 Replace("$ConnStr$", Program.Connstr));
